@@ -1,0 +1,24 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class News : MonoBehaviour {
+    string NewsURL = "http://localhost/pubg_crate_clicker/news.php";
+    string[] newsarray;
+    // Use this for initialization
+    IEnumerator Start () {
+        WWW www = new WWW(NewsURL);
+        yield return www;
+        string newsheader = www.text;
+        newsarray = newsheader.Split('|');
+        Debug.Log("Header : " + newsarray[0] + " Text : " + newsarray[1]);
+
+
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
