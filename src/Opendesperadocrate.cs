@@ -41,10 +41,10 @@ public class Opendesperadocrate : MonoBehaviour
             {
                 getSkin(16);
             }
-            // 8 % Red ID 14  700$ 
+            // 8 % Red ID 17  700$ 
             else if (rolledcase >= 800 && rolledcase <= 1599)
             {
-                getSkin(14);
+                getSkin(17);
             }
             // 7.5 % Yellow ID 20  7.8$
             else if (rolledcase >= 1600 && rolledcase <= 2349)

@@ -124,17 +124,17 @@ public class ShopHandler : MonoBehaviour
 			if (num <= 29)
 			{
 				Values.Desperadocratesown++;
-				Debug.Log("You got 1 Survivorcrate and have " + Values.Desperadocratesown + " now");
+				Debug.Log("You got 1 Desperadocrate and have " + Values.Desperadocratesown + " now");
 			}
 			else if (num >= 30 && num <= 59)
 			{
 				Values.Bikercratesown++;
-				Debug.Log("You got 1 Wanderercrate and have " + Values.Bikercratesown + " now");
+				Debug.Log("You got 1 Bikercrate and have " + Values.Bikercratesown + " now");
 			}
 			else if (num >= 60 && num <= 79)
 			{
 				Values.survivorcratesown++;
-				Debug.Log("You got 1 Wanderercrate and have " + Values.survivorcratesown + " now");
+				Debug.Log("You got 1 Survivorcrate and have " + Values.survivorcratesown + " now");
 			}
 			else
 			{

@@ -67,6 +67,41 @@ public static class GameRun
         }
     }
 
+    /// <summary>
+    /// What the commands print.
+    /// </summary>
+    public static string Output(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Run(lines);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    /// <summary>
+    /// A seed whose first Random.Range(0, max) falls from low to high.
+    /// </summary>
+    public static void Roll(int max, int low, int high)
+    {
+        int seed = 0;
+        int roll;
+        do
+        {
+            UnityEngine.Random.InitState(++seed);
+            roll = UnityEngine.Random.Range(0, max);
+        }
+        while (roll < low || roll > high);
+        UnityEngine.Random.InitState(seed);
+    }
+
     public static string Text(string name)
     {
         return GameObject.Find(name).GetComponent<Text>().text;

@@ -23,13 +23,7 @@ public class MainScreenTests
     public void ShardRollShowsItsImageFor2Point4Seconds()
     {
         Start(Folder());
-        int seed = 0;
-        do
-        {
-            UnityEngine.Random.InitState(++seed);
-        }
-        while (UnityEngine.Random.Range(0, 10000) >= 8);
-        UnityEngine.Random.InitState(seed);
+        Roll(10000, 0, 7);
         Run("click Farm");
         Assert.Equal(1, Values.tapshardsown);
         Assert.Equal(1, PlayerPrefs.GetInt("tapshardsown"));
