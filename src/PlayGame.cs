@@ -217,6 +217,8 @@ public class PlayGame : MonoBehaviour
 		PlayGame.playerhp = 100;
 		this.flashgrenadeused = false;
 		this.grenadeused = false;
+		this.smokegrenadeused = false;
+		PlayGame.currentflashedenemys = 0;
 		this.menuedeactivate = true;
 		PlayGame.gamestarted = false;
 		this.Menuepanel.SetActive(true);
@@ -360,6 +362,8 @@ public class PlayGame : MonoBehaviour
 		PlayGame.playerhp = 100;
 		this.flashgrenadeused = false;
 		this.grenadeused = false;
+		this.smokegrenadeused = false;
+		PlayGame.currentflashedenemys = 0;
 		this.menuedeactivate = true;
 		PlayGame.gamestarted = false;
 		this.Menuepanel.SetActive(true);
