@@ -328,13 +328,12 @@ namespace UnityEngine
                     }
                     foreach (MonoBehaviour mb in Behaviours(go))
                     {
+                        mb.StopAll();
                         if (mb.enabledNow)
                         {
                             mb.enabledNow = false;
-                            mb.StopAll();
                             mb.Call("OnDisable");
                         }
-                        mb.StopAll();
                         if (mb.awoken)
                         {
                             mb.Call("OnDestroy");

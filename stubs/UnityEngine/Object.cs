@@ -107,10 +107,6 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     object value = f.GetValue(made);
-                    if (f.Name == "parentTransform" || f.Name == "gameObject")
-                    {
-                        continue;
-                    }
                     if (value is Object && map.ContainsKey((Object)value))
                     {
                         f.SetValue(made, map[(Object)value]);
