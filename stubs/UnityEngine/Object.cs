@@ -111,7 +111,7 @@ namespace UnityEngine
                     {
                         f.SetValue(made, map[(Object)value]);
                     }
-                    else if (value is Array && !(value is string))
+                    else if (value is Array)
                     {
                         var array = (Array)((Array)value).Clone();
                         for (int i = 0; i < array.Length; i++)
