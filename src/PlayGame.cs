@@ -258,6 +258,12 @@ public class PlayGame : MonoBehaviour
 			Values.grenadesown--;
 			GameObject.Find("usegrenade").GetComponent<Button>().interactable = false;
 			Debug.Log("Grenade used to kill " + num);
+			// While the flash is on, every enemy present is a flashed one, so the kills are
+			// counted off as Enemy.enemygetsattacked does for one.
+			if (PlayGame.enemyflashed)
+			{
+				PlayGame.currentflashedenemys -= num;
+			}
 			for (int i = 0; i < array.Length; i++)
 			{
 				UnityEngine.Object.Destroy(array[i]);
@@ -306,7 +312,9 @@ public class PlayGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same end-of-round path as playerhp reaching zero, reached when no enemies remain.
+	/// Same end-of-round path as playerhp reaching zero, reached when no enemies remain. The reward
+	/// divides by the rank (enemies left plus one) in place of the enemies left, which are zero
+	/// here, so it pays what a round lost with one enemy left pays for the same kills.
 	/// </summary>
 	public void noenemysleft()
 	{
@@ -315,14 +323,14 @@ public class PlayGame : MonoBehaviour
 		Debug.Log("Rank " + (PlayGame.enemysleft + 1f));
 		if (!this.bpadded)
 		{
-			Values.BP += PlayGame.enemyskilled / (PlayGame.enemysleft / 4f) * 85f;
+			Values.BP += PlayGame.enemyskilled / ((PlayGame.enemysleft + 1f) / 4f) * 85f;
 			FarmscreenHandler.Savevalues();
-			Debug.Log("You got " + (PlayGame.enemyskilled / (PlayGame.enemysleft / 4f) * 85f).ToString("F2") + " BP");
+			Debug.Log("You got " + (PlayGame.enemyskilled / ((PlayGame.enemysleft + 1f) / 4f) * 85f).ToString("F2") + " BP");
 		}
 		this.bpadded = true;
 		if (!GameObject.Find("Gameresult(Clone)"))
 		{
-			this.showgameresult(PlayGame.enemysleft + 1f, PlayGame.enemyskilled, PlayGame.enemyskilled / (PlayGame.enemysleft / 4f) * 85f);
+			this.showgameresult(PlayGame.enemysleft + 1f, PlayGame.enemyskilled, PlayGame.enemyskilled / ((PlayGame.enemysleft + 1f) / 4f) * 85f);
 		}
 	}
 

@@ -155,6 +155,37 @@ public class RoundTests
     }
 
     [Fact]
+    public void FragAfterAFlashLetsEnemiesSpawnAgain()
+    {
+        StartWithGrenades(1);
+        Play();
+        Run("click useflashgrenade", "click usegrenade");
+        Assert.Empty(Enemies());
+        for (int i = 0; i < 150 && Enemies().Length == 0; i++)
+        {
+            PlayerLoop.Frame();
+        }
+        Assert.NotEmpty(Enemies());
+        Assert.False(PlayGame.enemyflashed);
+    }
+
+    [Fact]
+    public void KillingTheLastEnemyWinsAFiniteRewardAtRankOne()
+    {
+        StartWithGrenades(0);
+        Play();
+        PlayGame.enemysleft = 1;
+        for (int i = Enemies()[0].enemyhp; i > 0; i--)
+        {
+            Run("click Enemy Btn(Clone)");
+        }
+        Assert.Equal("#1", Text("Rank"));
+        Assert.Equal(340f, Values.BP);
+        Assert.Equal("340.0", Text("BP"));
+        Assert.Equal(340f, PlayerPrefs.GetFloat("BP"));
+    }
+
+    [Fact]
     public void SmokeGrenadeHalvesTheDamageForFiveSeconds()
     {
         StartWithGrenades(1);
