@@ -254,6 +254,21 @@ public class InventoryHandler : MonoBehaviour {
         data.gamescomkeyown_data = Values.thefirstkeyown;
         data.survivorcrateown_data = Values.survivorcratesown;
         data.wanderercrateown_data = Values.wanderercratesown;
+        data.tapshardsown_data = Values.tapshardsown;
+        data.taplevel_data = Values.taplevel;
+        data.timeshardsown_data = Values.timeshardsown;
+        data.timelevel_data = Values.timelevel;
+        data.afkshardsown_data = Values.afkshardsown;
+        data.afklevel_data = Values.afkafklevel;
+        data.grenadesown_data = Values.grenadesown;
+        data.flashgrenadesown_data = Values.flashgrenadesown;
+        data.smokegrenadesown_data = Values.smokegrenadesown;
+        data.firstopened21112017_data = Values.firstopened21112017;
+        data.lifetimeclicked_data = Values.lifetimeclicked;
+        data.lifetimecratesopened_data = Values.lifetimecratesopened;
+        data.crateno_data = Values.crateno;
+        data.lifetimedollarearned_data = Values.lifetimedollarearned;
+        data.lifetimebpearned_data = Values.lifetimebpearned;
        
    
         for (int i = 0; i < Values.skinsown.Length; i++)
@@ -261,7 +276,7 @@ public class InventoryHandler : MonoBehaviour {
             data.skinsown_data[i] = Values.skinsown[i];
         }
         Debug.Log("Game saved!");
-        FileStream file = File.OpenWrite(Application.persistentDataPath + "/savegame.bin");
+        FileStream file = File.Create(Application.persistentDataPath + "/savegame.bin");
         bf.Serialize(file, data);
         file.Close();
     }

@@ -47,9 +47,8 @@ public class Login : MonoBehaviour
       
         WWW www = new WWW(LoginURL, form);
         yield return www;
-        if(www.text.Length <= 10)
+        if(www.text.Length <= 10 && Int32.TryParse(www.text, out UserID))
         {
-            UserID = Int32.Parse(www.text);
             WWWForm formstats = new WWWForm();
             formstats.AddField("UserIDPost", UserID);
             WWW wwwstats = new WWW(UserStatsURL, formstats);
@@ -64,6 +63,10 @@ public class Login : MonoBehaviour
             {
                 Debug.Log(wwwstats.text);
             }
+        }
+        else
+        {
+            Debug.Log(www.error ?? www.text);
         }
     }
 

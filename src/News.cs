@@ -12,7 +12,14 @@ public class News : MonoBehaviour {
         yield return www;
         string newsheader = www.text;
         newsarray = newsheader.Split('|');
-        Debug.Log("Header : " + newsarray[0] + " Text : " + newsarray[1]);
+        if (newsarray.Length > 1)
+        {
+            Debug.Log("Header : " + newsarray[0] + " Text : " + newsarray[1]);
+        }
+        else
+        {
+            Debug.Log(www.error ?? newsheader);
+        }
 
 
     }

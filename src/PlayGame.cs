@@ -312,12 +312,14 @@ public class PlayGame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same end-of-round path as playerhp reaching zero, reached when no enemies remain. The reward
-	/// divides by the rank (enemies left plus one) in place of the enemies left, which are zero
-	/// here, so it pays what a round lost with one enemy left pays for the same kills.
+	/// Same end-of-round path as playerhp reaching zero, reached when no enemies remain. A frag or
+	/// escapes in one frame can take the count below zero, so it is set to zero first. The reward
+	/// divides by the rank (enemies left plus one) in place of the enemies left, so it pays what a
+	/// round lost with one enemy left pays for the same kills.
 	/// </summary>
 	public void noenemysleft()
 	{
+		PlayGame.enemysleft = 0f;
 		GameObject.Find("PlayerHPtext").GetComponent<Text>().text = "0";
 		UnityEngine.Object.Destroy(GameObject.Find("Enemy Btn(Clone)"));
 		Debug.Log("Rank " + (PlayGame.enemysleft + 1f));

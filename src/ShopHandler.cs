@@ -271,26 +271,41 @@ public class ShopHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Writes the snapshot to savegame.bin under persistentDataPath. Only the fields assigned below
-	/// are filled, and the rest keep their defaults in the file.
+	/// Writes the snapshot to savegame.bin under persistentDataPath.
 	/// </summary>
 	public void saveeveryxxseconds()
 	{
 		BinaryFormatter binaryFormatter = new BinaryFormatter();
 		Input_data_values input_data_values = new Input_data_values();
 		input_data_values.bp_data = Values.BP;
+		input_data_values.dollar_data = Values.Dollar;
 		input_data_values.inventoryvalue_data = Values.Inventoryvalue;
 		input_data_values.gamescomcrateown_data = Values.Gamescomcratesown;
 		input_data_values.gamescomkeyown_data = Values.thefirstkeyown;
 		input_data_values.survivorcrateown_data = Values.survivorcratesown;
 		input_data_values.wanderercrateown_data = Values.wanderercratesown;
+		input_data_values.tapshardsown_data = Values.tapshardsown;
+		input_data_values.taplevel_data = Values.taplevel;
+		input_data_values.timeshardsown_data = Values.timeshardsown;
+		input_data_values.timelevel_data = Values.timelevel;
+		input_data_values.afkshardsown_data = Values.afkshardsown;
+		input_data_values.afklevel_data = Values.afkafklevel;
+		input_data_values.grenadesown_data = Values.grenadesown;
+		input_data_values.flashgrenadesown_data = Values.flashgrenadesown;
+		input_data_values.smokegrenadesown_data = Values.smokegrenadesown;
+		input_data_values.firstopened21112017_data = Values.firstopened21112017;
+		input_data_values.lifetimeclicked_data = Values.lifetimeclicked;
+		input_data_values.lifetimecratesopened_data = Values.lifetimecratesopened;
+		input_data_values.crateno_data = Values.crateno;
+		input_data_values.lifetimedollarearned_data = Values.lifetimedollarearned;
+		input_data_values.lifetimebpearned_data = Values.lifetimebpearned;
 		// The copy relies on skinsown_data having been sized from Values.skinsown.
 		for (int i = 0; i < Values.skinsown.Length; i++)
 		{
 			input_data_values.skinsown_data[i] = Values.skinsown[i];
 		}
 		Debug.Log("Game saved!");
-		FileStream fileStream = File.OpenWrite(Application.persistentDataPath + "/savegame.bin");
+		FileStream fileStream = File.Create(Application.persistentDataPath + "/savegame.bin");
 		binaryFormatter.Serialize(fileStream, input_data_values);
 		fileStream.Close();
 	}

@@ -186,6 +186,21 @@ public class RoundTests
     }
 
     [Fact]
+    public void AFragPastTheLastEnemyStillWinsAtRankOne()
+    {
+        StartWithGrenades(1);
+        Play();
+        while (Enemies().Length < 2)
+        {
+            PlayerLoop.Frame();
+        }
+        PlayGame.enemysleft = 1;
+        Run("click usegrenade");
+        Assert.Equal("#1", Text("Rank"));
+        Assert.Equal(PlayGame.enemyskilled * 340f, Values.BP);
+    }
+
+    [Fact]
     public void SmokeGrenadeHalvesTheDamageForFiveSeconds()
     {
         StartWithGrenades(1);

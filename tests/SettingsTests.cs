@@ -35,7 +35,7 @@ public class SettingsTests
     public void ShopAndInventoryWriteTheSaveSnapshot()
     {
         string folder = Folder();
-        Start(folder, () => { PlayerPrefs.SetFloat("BP", 1234.5f); PlayerPrefs.SetFloat("$", 7.25f); PlayerPrefs.SetInt("Survivorcratesown", 3); PlayerPrefs.SetInt("Skinno9", 2); });
+        Start(folder, () => { PlayerPrefs.SetFloat("BP", 1234.5f); PlayerPrefs.SetFloat("$", 7.25f); PlayerPrefs.SetInt("Survivorcratesown", 3); PlayerPrefs.SetInt("Skinno9", 2); PlayerPrefs.SetInt("taplevel", 2); PlayerPrefs.SetInt("Lifetimeclicked", 5); });
         var formatter = new BinaryFormatter();
         Run("click Shop", "click Save Shop");
         using (FileStream file = File.OpenRead(Path.Combine(folder, "savegame.bin")))
@@ -44,6 +44,9 @@ public class SettingsTests
             Assert.Equal(1234.5f, data.bp_data);
             Assert.Equal(3, data.survivorcrateown_data);
             Assert.Equal(2, data.skinsown_data[9]);
+            Assert.Equal(7.25f, data.dollar_data);
+            Assert.Equal(2, data.taplevel_data);
+            Assert.Equal(5, data.lifetimeclicked_data);
         }
         Run("click Close Shop", "click Inventar", "click Save Inventory");
         using (FileStream file = File.OpenRead(Path.Combine(folder, "savegame.bin")))
@@ -51,6 +54,8 @@ public class SettingsTests
             var data = (Input_data_values)formatter.Deserialize(file);
             Assert.Equal(7.25f, data.dollar_data);
             Assert.Equal(2, data.skinsown_data[9]);
+            Assert.Equal(2, data.taplevel_data);
+            Assert.Equal(5, data.lifetimeclicked_data);
         }
     }
 }
