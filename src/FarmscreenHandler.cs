@@ -104,7 +104,7 @@ public class FarmscreenHandler : MonoBehaviour {
 
         // Away income is capped at 604800 seconds, a week. Example: with afkupgrade[1] = 6 per
         // minute, a full week gives 604800 * 6 / 60 = 60480 BP.
-        if (Values.afkafklevel == 1)
+        if (Values.afklevel == 1)
         {
             if (TimeMaster.instance.CheckDate() >= 604800)
             {
@@ -125,7 +125,7 @@ public class FarmscreenHandler : MonoBehaviour {
             TimeMaster.instance.SaveDate();
         }
 
-        if (Values.afkafklevel == 2)
+        if (Values.afklevel == 2)
         {
             if (TimeMaster.instance.CheckDate() >= 604800)
             {
@@ -144,7 +144,7 @@ public class FarmscreenHandler : MonoBehaviour {
             TimeMaster.instance.SaveDate();
         }
 
-        if (Values.afkafklevel == 3)
+        if (Values.afklevel == 3)
         {
             if (TimeMaster.instance.CheckDate() >= 604800)
             {
@@ -452,7 +452,7 @@ public class FarmscreenHandler : MonoBehaviour {
 
         PlayerPrefs.SetInt("taplevel", Values.taplevel);
         PlayerPrefs.SetInt("timelevel", Values.timelevel);
-        PlayerPrefs.SetInt("afklevel", Values.afkafklevel);
+        PlayerPrefs.SetInt("afklevel", Values.afklevel);
 
         Debug.Log("Gamesaved");
     }
@@ -487,7 +487,7 @@ public class FarmscreenHandler : MonoBehaviour {
 
         Values.taplevel = PlayerPrefs.GetInt("taplevel");
         Values.timelevel = PlayerPrefs.GetInt("timelevel");
-        Values.afkafklevel = PlayerPrefs.GetInt("afklevel");
+        Values.afklevel = PlayerPrefs.GetInt("afklevel");
 
         Values.backgroundmusicvolume = PlayerPrefs.GetFloat("backgroundmusicvolume");
 

@@ -259,7 +259,7 @@ public class InventoryHandler : MonoBehaviour {
         data.timeshardsown_data = Values.timeshardsown;
         data.timelevel_data = Values.timelevel;
         data.afkshardsown_data = Values.afkshardsown;
-        data.afklevel_data = Values.afkafklevel;
+        data.afklevel_data = Values.afklevel;
         data.grenadesown_data = Values.grenadesown;
         data.flashgrenadesown_data = Values.flashgrenadesown;
         data.smokegrenadesown_data = Values.smokegrenadesown;

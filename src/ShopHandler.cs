@@ -71,19 +71,19 @@ public class ShopHandler : MonoBehaviour
 				Values.upgradelvlscost[Values.timelevel + 1]
 			});
 		}
-		if (Values.afkafklevel == 3)
+		if (Values.afklevel == 3)
 		{
 			this.afkupgradelevel.text = "AFK Upgrade maxed";
 			this.afkshardsown.text = "Max";
 		}
 		else
 		{
-			this.afkupgradelevel.text = "AFK Upgrade " + (Values.afkafklevel + 1);
+			this.afkupgradelevel.text = "AFK Upgrade " + (Values.afklevel + 1);
 			this.afkshardsown.text = string.Concat(new object[]
 			{
 				Values.afkshardsown,
 				" / ",
-				Values.upgradelvlscost[Values.afkafklevel + 1]
+				Values.upgradelvlscost[Values.afklevel + 1]
 			});
 		}
 		this.grenadesshow.text = Values.grenadesown + " x";
@@ -209,26 +209,26 @@ public class ShopHandler : MonoBehaviour
 
 	public void buyafkupgrade()
 	{
-		if (Values.afkafklevel == 2)
+		if (Values.afklevel == 2)
 		{
 			if (Values.upgradelvlscost[3] <= Values.afkshardsown)
 			{
 				Values.afkshardsown -= Values.upgradelvlscost[3];
-				Values.afkafklevel = 3;
+				Values.afklevel = 3;
 			}
 		}
-		else if (Values.afkafklevel == 1)
+		else if (Values.afklevel == 1)
 		{
 			if (Values.upgradelvlscost[2] <= Values.afkshardsown)
 			{
 				Values.afkshardsown -= Values.upgradelvlscost[2];
-				Values.afkafklevel = 2;
+				Values.afklevel = 2;
 			}
 		}
-		else if (Values.afkafklevel == 0 && Values.upgradelvlscost[1] <= Values.afkshardsown)
+		else if (Values.afklevel == 0 && Values.upgradelvlscost[1] <= Values.afkshardsown)
 		{
 			Values.afkshardsown -= Values.upgradelvlscost[1];
-			Values.afkafklevel = 1;
+			Values.afklevel = 1;
 			Debug.Log("Upgrade succed");
 		}
 		this.updateupgradetexts();
@@ -289,7 +289,7 @@ public class ShopHandler : MonoBehaviour
 		input_data_values.timeshardsown_data = Values.timeshardsown;
 		input_data_values.timelevel_data = Values.timelevel;
 		input_data_values.afkshardsown_data = Values.afkshardsown;
-		input_data_values.afklevel_data = Values.afkafklevel;
+		input_data_values.afklevel_data = Values.afklevel;
 		input_data_values.grenadesown_data = Values.grenadesown;
 		input_data_values.flashgrenadesown_data = Values.flashgrenadesown;
 		input_data_values.smokegrenadesown_data = Values.smokegrenadesown;

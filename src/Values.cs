@@ -87,7 +87,7 @@ public class Values : MonoBehaviour {
 	/// Level index into afkupgrade, kept in step with afkshardsown the way taplevel and timelevel
 	/// pair with their shard counts.
 	/// </summary>
-	public static int afkafklevel = 0;
+	public static int afklevel = 0;
 
 	public static int firstopened21112017 = 0;
 	public static int grenadecost = 550;

@@ -59,7 +59,7 @@ public class ShopTests
         Assert.Equal("Tap Upgrade 3", Text("Tapupgradelevel"));
         Assert.Equal("63 / 63", Text("Tapshards"));
         Run("click Tap Upgrade", "click Time Upgrade", "click AFK Upgrade");
-        Assert.Equal(new[] { 3, 0, 1, 0, 0, 7 }, new[] { Values.taplevel, Values.tapshardsown, Values.timelevel, Values.timeshardsown, Values.afkafklevel, Values.afkshardsown });
+        Assert.Equal(new[] { 3, 0, 1, 0, 0, 7 }, new[] { Values.taplevel, Values.tapshardsown, Values.timelevel, Values.timeshardsown, Values.afklevel, Values.afkshardsown });
         Assert.Equal("Tap Upgrade maxed", Text("Tapupgradelevel"));
         Assert.Equal("Max", Text("Tapshards"));
         Assert.Equal("Time Upgrade 2", Text("Timeupgradelevel"));
