@@ -46,8 +46,8 @@ public class PlayGame : MonoBehaviour
 				this.Menuepanel.SetActive(false);
 				this.menuedeactivate = true;
 			}
-			GameObject.Find("Enemyslefttext").GetComponent<Text>().text = string.Empty + PlayGame.enemysleft;
-			GameObject.Find("Enemyskilledtext").GetComponent<Text>().text = string.Empty + PlayGame.enemyskilled;
+			GameObject.Find("Enemyslefttext").GetComponent<Text>().text = "" + PlayGame.enemysleft;
+			GameObject.Find("Enemyskilledtext").GetComponent<Text>().text = "" + PlayGame.enemyskilled;
 			GameObject.Find("PlayerHPtext").GetComponent<Text>().text = PlayGame.playerhp + " / 100";
 			if (PlayGame.enemysleft <= 0f)
 			{
@@ -58,7 +58,7 @@ public class PlayGame : MonoBehaviour
 			if (PlayGame.playerhp <= 0)
 			{
 				GameObject.Find("PlayerHPtext").GetComponent<Text>().text = "0";
-				UnityEngine.Object.Destroy(GameObject.Find("Enemy Btn(Clone)"));
+				Destroy(GameObject.Find("Enemy Btn(Clone)"));
 				Debug.Log("Rank " + (PlayGame.enemysleft + 1f));
 				// bpadded limits the reward and the save to one per round.
 				if (!this.bpadded)
@@ -94,15 +94,11 @@ public class PlayGame : MonoBehaviour
 			this.adtoactivate = GameObject.Find("Ad");
 			this.adtoactivate.SetActive(false);
 		}
-		this.exitbtntoinst = UnityEngine.Object.Instantiate<GameObject>(this.exitbtn);
+		this.exitbtntoinst = Instantiate(this.exitbtn);
 		this.exitbtntoinst.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
 		// The listener is attached by object name, so the spawned exit prefab must contain an
 		// object named "Exitbtn".
-		GameObject.Find("Exitbtn").GetComponent<Button>().onClick.AddListener(new UnityAction(() =>
-		{
-			cancelGame();
-			return;
-		}));
+		GameObject.Find("Exitbtn").GetComponent<Button>().onClick.AddListener(() => cancelGame());
 		this.countdown = 5f;
 		this.bpadded = false;
 		PlayGame.gamestarted = true;
@@ -110,7 +106,7 @@ public class PlayGame : MonoBehaviour
 		PlayGame.enemysleft = 99f;
 		PlayGame.playerhp = 100;
 		// This handle lets cancelGame and backtomain stop spawning.
-		this.tostop = base.StartCoroutine(startGame());
+		this.tostop = StartCoroutine(startGame());
 	}
 
 	/// <summary>
@@ -119,31 +115,19 @@ public class PlayGame : MonoBehaviour
 	/// </summary>
 	private IEnumerator startGame()
 	{
-		GameObject gameobjectpanel = UnityEngine.Object.Instantiate<GameObject>(this.Gameobjectspanel);
+		GameObject gameobjectpanel = Instantiate(this.Gameobjectspanel);
 		gameobjectpanel.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
-		GameObject gameinfo = UnityEngine.Object.Instantiate<GameObject>(this.Gamestartprefab);
+		GameObject gameinfo = Instantiate(this.Gamestartprefab);
 		gameinfo.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
-		GameObject countdownprefab = UnityEngine.Object.Instantiate<GameObject>(this.startcountdown);
+		GameObject countdownprefab = Instantiate(this.startcountdown);
 		countdownprefab.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
 		GameObject grenade = GameObject.Find("usegrenade");
-		grenade.GetComponent<Button>().onClick.AddListener(new UnityAction(() =>
-		{
-			usegrenade();
-			return;
-		}));
+		grenade.GetComponent<Button>().onClick.AddListener(() => usegrenade());
 		this.playbtn = GameObject.Find("Playbtn");
 		GameObject flashgrenade = GameObject.Find("useflashgrenade");
-		flashgrenade.GetComponent<Button>().onClick.AddListener(new UnityAction(() =>
-		{
-			useflashgrenade();
-			return;
-		}));
+		flashgrenade.GetComponent<Button>().onClick.AddListener(() => useflashgrenade());
 		GameObject smokegrenade = GameObject.Find("usemokegrenade");
-		smokegrenade.GetComponent<Button>().onClick.AddListener(new UnityAction(() =>
-		{
-			usemokegrenade();
-			return;
-		}));
+		smokegrenade.GetComponent<Button>().onClick.AddListener(() => usemokegrenade());
 		this.playbtn.SetActive(false);
 		// The buttons stay locked during the countdown, and the use methods also refuse while
 		// cdstart is set.
@@ -165,7 +149,7 @@ public class PlayGame : MonoBehaviour
 		{
 			GameObject.Find("usemokegrenade").GetComponent<Button>().interactable = true;
 		}
-		UnityEngine.Object.Destroy(countdownprefab);
+		Destroy(countdownprefab);
 		this.cdstart = false;
 		int count = 0;
 		// When hp is gone, the loop ends early by forcing count past the limit. That path does no
@@ -183,7 +167,6 @@ public class PlayGame : MonoBehaviour
 			}
 			count++;
 		}
-		yield break;
 	}
 
 	private void spawnenemy()
@@ -191,9 +174,9 @@ public class PlayGame : MonoBehaviour
 		// The x offset is drawn from -477 to 476 in the local space of Farm Screen.
 		if (!PlayGame.enemyflashed)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.enemyprefab);
-			gameObject.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
-			gameObject.transform.localPosition = new Vector2((float)UnityEngine.Random.Range(-477, 477), (float)UnityEngine.Random.Range(466, -652));
+			GameObject enemy = Instantiate(this.enemyprefab);
+			enemy.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
+			enemy.transform.localPosition = new Vector2(UnityEngine.Random.Range(-477, 477), UnityEngine.Random.Range(466, -652));
 		}
 	}
 
@@ -203,14 +186,14 @@ public class PlayGame : MonoBehaviour
 	/// </summary>
 	public void cancelGame()
 	{
-		base.StopCoroutine(this.tostop);
+		StopCoroutine(this.tostop);
 		GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
 		for (int i = 0; i < array.Length; i++)
 		{
-			UnityEngine.Object.Destroy(array[i]);
+			Destroy(array[i]);
 		}
 		this.playbtn.SetActive(true);
-		UnityEngine.Object.Destroy(this.exitbtntoinst);
+		Destroy(this.exitbtntoinst);
 		this.countdown = 5f;
 		PlayGame.enemyskilled = 0f;
 		PlayGame.enemysleft = 99f;
@@ -227,8 +210,8 @@ public class PlayGame : MonoBehaviour
 		GameObject.Find("Inventar").GetComponent<Button>().interactable = true;
 		GameObject.Find("Settings").GetComponent<Button>().interactable = true;
 		this.menuedeactivate = false;
-		UnityEngine.Object.Destroy(GameObject.Find("Gameobjects Panel 1(Clone)"));
-		UnityEngine.Object.Destroy(GameObject.Find("Gamestart Panel(Clone)"));
+		Destroy(GameObject.Find("Gameobjects Panel 1(Clone)"));
+		Destroy(GameObject.Find("Gamestart Panel(Clone)"));
 		this.cdstart = false;
 		if (this.adtoactivate)
 		{
@@ -236,7 +219,7 @@ public class PlayGame : MonoBehaviour
 		}
 		if (GameObject.Find("Startcountdown(Clone)"))
 		{
-			UnityEngine.Object.Destroy(GameObject.Find("Startcountdown(Clone)"));
+			Destroy(GameObject.Find("Startcountdown(Clone)"));
 		}
 	}
 
@@ -253,8 +236,8 @@ public class PlayGame : MonoBehaviour
 			// below.
 			int num = GameObject.FindGameObjectsWithTag("Enemy").Length;
 			GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
-			PlayGame.enemysleft -= (float)num;
-			PlayGame.enemyskilled += (float)num;
+			PlayGame.enemysleft -= num;
+			PlayGame.enemyskilled += num;
 			Values.grenadesown--;
 			GameObject.Find("usegrenade").GetComponent<Button>().interactable = false;
 			Debug.Log("Grenade used to kill " + num);
@@ -266,7 +249,7 @@ public class PlayGame : MonoBehaviour
 			}
 			for (int i = 0; i < array.Length; i++)
 			{
-				UnityEngine.Object.Destroy(array[i]);
+				Destroy(array[i]);
 			}
 		}
 	}
@@ -290,7 +273,7 @@ public class PlayGame : MonoBehaviour
 
 	public void usemokegrenade()
 	{
-		base.StartCoroutine(this.throwsmokegrenade());
+		StartCoroutine(this.throwsmokegrenade());
 	}
 
 	/// <summary>
@@ -308,7 +291,6 @@ public class PlayGame : MonoBehaviour
 			yield return new WaitForSeconds(5f);
 			PlayGame.enemysmoked = false;
 		}
-		yield break;
 	}
 
 	/// <summary>
@@ -321,7 +303,7 @@ public class PlayGame : MonoBehaviour
 	{
 		PlayGame.enemysleft = 0f;
 		GameObject.Find("PlayerHPtext").GetComponent<Text>().text = "0";
-		UnityEngine.Object.Destroy(GameObject.Find("Enemy Btn(Clone)"));
+		Destroy(GameObject.Find("Enemy Btn(Clone)"));
 		Debug.Log("Rank " + (PlayGame.enemysleft + 1f));
 		if (!this.bpadded)
 		{
@@ -342,16 +324,12 @@ public class PlayGame : MonoBehaviour
 	/// </summary>
 	public void showgameresult(float rank, float kills, float bp)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Gameresultprefab);
-		gameObject.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
+		GameObject gameresult = Instantiate(this.Gameresultprefab);
+		gameresult.transform.SetParent(GameObject.Find("Farm Screen").transform, false);
 		GameObject.Find("Rank").GetComponent<Text>().text = "#" + rank;
-		GameObject.Find("Kills").GetComponent<Text>().text = string.Empty + kills;
-		GameObject.Find("BP").GetComponent<Text>().text = string.Empty + bp.ToString("F1");
-		GameObject.Find("BacktoGame").GetComponent<Button>().onClick.AddListener(new UnityAction(() =>
-		{
-			backtomain();
-			return;
-		}));
+		GameObject.Find("Kills").GetComponent<Text>().text = "" + kills;
+		GameObject.Find("BP").GetComponent<Text>().text = "" + bp.ToString("F1");
+		GameObject.Find("BacktoGame").GetComponent<Button>().onClick.AddListener(() => backtomain());
 	}
 
 	/// <summary>
@@ -359,13 +337,13 @@ public class PlayGame : MonoBehaviour
 	/// </summary>
 	public void backtomain()
 	{
-		base.StopCoroutine(this.tostop);
+		StopCoroutine(this.tostop);
 		if (this.adtoactivate)
 		{
 			this.adtoactivate.SetActive(true);
 		}
 		this.playbtn.SetActive(true);
-		UnityEngine.Object.Destroy(this.exitbtntoinst);
+		Destroy(this.exitbtntoinst);
 		this.countdown = 5f;
 		PlayGame.enemyskilled = 0f;
 		PlayGame.enemysleft = 99f;
@@ -382,13 +360,9 @@ public class PlayGame : MonoBehaviour
 		GameObject.Find("Inventar").GetComponent<Button>().interactable = true;
 		GameObject.Find("Settings").GetComponent<Button>().interactable = true;
 		this.menuedeactivate = false;
-		UnityEngine.Object.Destroy(GameObject.Find("Gameobjects Panel 1(Clone)"));
-		UnityEngine.Object.Destroy(GameObject.Find("Gamestart Panel(Clone)"));
-		UnityEngine.Object.Destroy(GameObject.Find("Gameresult(Clone)"));
-	}
-
-	public PlayGame()
-	{
+		Destroy(GameObject.Find("Gameobjects Panel 1(Clone)"));
+		Destroy(GameObject.Find("Gamestart Panel(Clone)"));
+		Destroy(GameObject.Find("Gameresult(Clone)"));
 	}
 
 	public GameObject exitbtn;
