@@ -34,10 +34,6 @@ public class Register : MonoBehaviour
 		new WWW(this.createUserURL, wwwform);
 	}
 
-	public Register()
-	{
-	}
-
 	private GameObject loginpanel;
 
 	private GameObject registerpanel;

@@ -9,7 +9,7 @@ public class Scopeselfdestruct : MonoBehaviour
 {
 	private void Start()
 	{
-		base.StartCoroutine(this.selfdestroy());
+		StartCoroutine(this.selfdestroy());
 	}
 
 	private void Update()
@@ -19,11 +19,6 @@ public class Scopeselfdestruct : MonoBehaviour
 	private IEnumerator selfdestroy()
 	{
 		yield return new WaitForSeconds(0.075f);
-		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
-	}
-
-	public Scopeselfdestruct()
-	{
+		Destroy(gameObject);
 	}
 }

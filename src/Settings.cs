@@ -13,9 +13,5 @@ public class Settings : MonoBehaviour
 		Values.Volume = this.volumeslider.value;
 	}
 
-	public Settings()
-	{
-	}
-
 	public Slider volumeslider;
 }

@@ -32,9 +32,5 @@ public class SettingsHandler : MonoBehaviour
 		FarmscreenHandler.Maincanvas.SetActive(true);
 	}
 
-	public SettingsHandler()
-	{
-	}
-
 	public AudioMixer audiomixer;
 }

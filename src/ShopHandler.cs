@@ -12,10 +12,10 @@ public class ShopHandler : MonoBehaviour
 {
 	private void Start()
 	{
-		this.Grenadecosttxt.text = string.Empty + Values.grenadecost;
-		this.Flashgrenadecosttxt.text = string.Empty + Values.flashgrenadecost;
-		this.Smokegrenadecosttxt.text = string.Empty + Values.smokegrenadecost;
-		this.Randomcratecosttxt.text = string.Empty + Values.wanderercratecost;
+		this.Grenadecosttxt.text = "" + Values.grenadecost;
+		this.Flashgrenadecosttxt.text = "" + Values.flashgrenadecost;
+		this.Smokegrenadecosttxt.text = "" + Values.smokegrenadecost;
+		this.Randomcratecosttxt.text = "" + Values.wanderercratecost;
 		this.updateupgradetexts();
 	}
 
@@ -24,7 +24,7 @@ public class ShopHandler : MonoBehaviour
 		// Refreshed every frame. Its "3x" format overwrites the "3 x" set by updateupgradetexts on
 		// the next frame.
 		GameObject.Find("Randomcrate").GetComponent<Text>().text = "Random Crate #" + Values.crateno;
-		this.BPowntxt.text = string.Empty + Values.BP.ToString("F1");
+		this.BPowntxt.text = "" + Values.BP.ToString("F1");
 		this.grenadesshow.text = Values.grenadesown + "x";
 		this.flashgrenadesshow.text = Values.flashgrenadesown + "x";
 		this.smokegrenadesshow.text = Values.smokegrenadesown + "x";
@@ -49,12 +49,7 @@ public class ShopHandler : MonoBehaviour
 		else
 		{
 			this.tapupgradelevel.text = "Tap Upgrade " + (Values.taplevel + 1);
-			this.tapshardsown.text = string.Concat(new object[]
-			{
-				Values.tapshardsown,
-				" / ",
-				Values.upgradelvlscost[Values.taplevel + 1]
-			});
+			this.tapshardsown.text = Values.tapshardsown + " / " + Values.upgradelvlscost[Values.taplevel + 1];
 		}
 		if (Values.timelevel == 3)
 		{
@@ -64,12 +59,7 @@ public class ShopHandler : MonoBehaviour
 		else
 		{
 			this.timeupgradelevel.text = "Time Upgrade " + (Values.timelevel + 1);
-			this.timeshardsown.text = string.Concat(new object[]
-			{
-				Values.timeshardsown,
-				" / ",
-				Values.upgradelvlscost[Values.timelevel + 1]
-			});
+			this.timeshardsown.text = Values.timeshardsown + " / " + Values.upgradelvlscost[Values.timelevel + 1];
 		}
 		if (Values.afklevel == 3)
 		{
@@ -79,12 +69,7 @@ public class ShopHandler : MonoBehaviour
 		else
 		{
 			this.afkupgradelevel.text = "AFK Upgrade " + (Values.afklevel + 1);
-			this.afkshardsown.text = string.Concat(new object[]
-			{
-				Values.afkshardsown,
-				" / ",
-				Values.upgradelvlscost[Values.afklevel + 1]
-			});
+			this.afkshardsown.text = Values.afkshardsown + " / " + Values.upgradelvlscost[Values.afklevel + 1];
 		}
 		this.grenadesshow.text = Values.grenadesown + " x";
 		this.flashgrenadesshow.text = Values.flashgrenadesown + " x";
@@ -313,20 +298,16 @@ public class ShopHandler : MonoBehaviour
 	public void wandererinfo()
 	{
 		// Each call adds another info panel under "Rewards Random Crate".
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.infoprefabcrate);
-		gameObject.GetComponent<Image>().sprite = this.wandererinfosprite;
-		gameObject.transform.SetParent(GameObject.Find("Rewards Random Crate").transform, false);
+		GameObject info = Instantiate(this.infoprefabcrate);
+		info.GetComponent<Image>().sprite = this.wandererinfosprite;
+		info.transform.SetParent(GameObject.Find("Rewards Random Crate").transform, false);
 	}
 
 	public void survivorinfo()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.infoprefabcrate);
-		gameObject.GetComponent<Image>().sprite = this.survivorinfosprite;
-		gameObject.transform.SetParent(GameObject.Find("Rewards Random Crate").transform, false);
-	}
-
-	public ShopHandler()
-	{
+		GameObject info = Instantiate(this.infoprefabcrate);
+		info.GetComponent<Image>().sprite = this.survivorinfosprite;
+		info.transform.SetParent(GameObject.Find("Rewards Random Crate").transform, false);
 	}
 
 	public Text BPowntxt;
