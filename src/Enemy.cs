@@ -19,7 +19,7 @@ public class Enemy : MonoBehaviour
     public int enemydmg; //敵人的傷害值
 
 
-    IEnumerator Start() //當物件建構時觸發的幻術，回傳是IENumerator
+    IEnumerator Start() //當物件建構時觸發的函式，回傳是IEnumerator
     {
         if(PlayGame.enemysleft <= 100 && PlayGame.enemysleft >= 60) 
         { 
@@ -48,7 +48,7 @@ public class Enemy : MonoBehaviour
         // The wait length is read once here, so the flash bonus added later in Update does not
         // delay this timer.
         yield return new WaitForSeconds(enemyescapetime); //等待生命偏移時間後
-        StartCoroutine(DestroyEnemy()); //執行DestroyEnemy幻術
+        StartCoroutine(DestroyEnemy()); //執行DestroyEnemy函式
     }
 
     void Update()
@@ -73,7 +73,7 @@ public class Enemy : MonoBehaviour
         }
     }
     
-    public void enemygetsattacked() //被攻擊的幻術
+    public void enemygetsattacked() //被攻擊的函式
     {
         enemyhp -= PlayGame.playerdmg; //敵人的HP會扣掉玩家的傷害值(來自玩家腳本)
 
@@ -87,7 +87,7 @@ public class Enemy : MonoBehaviour
         }
     }
 
-    IEnumerator DestroyEnemy() //破壞物件幻術
+    IEnumerator DestroyEnemy() //破壞物件函式
     {  
         if(PlayGame.enemyflashed == true) //如果敵人被閃光彈撞到
         {

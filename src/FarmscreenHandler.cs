@@ -108,15 +108,15 @@ public class FarmscreenHandler : MonoBehaviour {
         {
             if (TimeMaster.instance.CheckDate() >= 604800)
             {
-                string test = (604800 * (Values.afkupgrade[1] / 60f)).ToString("F2");
-                StartCoroutine(shownewsagain(test));
+                string income = (604800 * (Values.afkupgrade[1] / 60f)).ToString("F2");
+                StartCoroutine(shownewsagain(income));
                 Values.BP += 604800 * (Values.afkupgrade[1] / 60f);
                 Values.lifetimebpearned += 604800 * (Values.afkupgrade[1] / 60f);
             }
             else
             {
-                string test = ((TimeMaster.instance.CheckDate() * (Values.afkupgrade[1] / 60f))).ToString("F2");
-                StartCoroutine(shownewsagain(test));
+                string income = ((TimeMaster.instance.CheckDate() * (Values.afkupgrade[1] / 60f))).ToString("F2");
+                StartCoroutine(shownewsagain(income));
                 Values.BP += TimeMaster.instance.CheckDate() * (Values.afkupgrade[1] / 60f);
                 Values.lifetimebpearned += TimeMaster.instance.CheckDate() * (Values.afkupgrade[1] / 60f);
             }
@@ -129,15 +129,15 @@ public class FarmscreenHandler : MonoBehaviour {
         {
             if (TimeMaster.instance.CheckDate() >= 604800)
             {
-                string test = (604800 * (Values.afkupgrade[2] / 60f)).ToString("F2");
-                StartCoroutine(shownewsagain(test));
+                string income = (604800 * (Values.afkupgrade[2] / 60f)).ToString("F2");
+                StartCoroutine(shownewsagain(income));
                 Values.BP += 604800 * (Values.afkupgrade[2] / 60f);
                 Values.lifetimebpearned += 604800 * (Values.afkupgrade[2] / 60f);
             }
             else
             {
-                string test = ((TimeMaster.instance.CheckDate() * (Values.afkupgrade[2] / 60f))).ToString("F2");
-                StartCoroutine(shownewsagain(test));
+                string income = ((TimeMaster.instance.CheckDate() * (Values.afkupgrade[2] / 60f))).ToString("F2");
+                StartCoroutine(shownewsagain(income));
                 Values.BP += TimeMaster.instance.CheckDate() * (Values.afkupgrade[2] / 60f);
                 Values.lifetimebpearned += TimeMaster.instance.CheckDate() * (Values.afkupgrade[2] / 60f);
             }
@@ -148,15 +148,15 @@ public class FarmscreenHandler : MonoBehaviour {
         {
             if (TimeMaster.instance.CheckDate() >= 604800)
             {
-                string test = (604800 * (Values.afkupgrade[3] / 60f)).ToString("F2");
-                StartCoroutine(shownewsagain(test));
+                string income = (604800 * (Values.afkupgrade[3] / 60f)).ToString("F2");
+                StartCoroutine(shownewsagain(income));
                 Values.BP += 604800 * (Values.afkupgrade[3] / 60f);
                 Values.lifetimebpearned += 604800 * (Values.afkupgrade[3] / 60f);
             }
             else
             {
-                string test = ((TimeMaster.instance.CheckDate() * (Values.afkupgrade[3] / 60f))).ToString("F2");
-                StartCoroutine(shownewsagain(test));
+                string income = ((TimeMaster.instance.CheckDate() * (Values.afkupgrade[3] / 60f))).ToString("F2");
+                StartCoroutine(shownewsagain(income));
                 Values.BP += TimeMaster.instance.CheckDate() * (Values.afkupgrade[3] / 60f);
                 Values.lifetimebpearned += TimeMaster.instance.CheckDate() * (Values.afkupgrade[3] / 60f);
             }
@@ -209,8 +209,7 @@ public class FarmscreenHandler : MonoBehaviour {
     /// </summary>
     IEnumerator bppersecond(int level, float repeatrate)
     {
-        int x = 1;
-        while (x == 1)
+        while (true)
         {            
             Values.BP = Values.BP + Values.timeupgrade[level];
             Values.lifetimebpearned = Values.lifetimebpearned + Values.timeupgrade[level];

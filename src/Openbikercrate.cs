@@ -215,7 +215,7 @@ public class Openbikercrate : MonoBehaviour {
 
 
         // Assign the price to lootedcrate transfer your skinindexnumber to skinsaverageprice number STARTING AT 92 (BikerCrate Interval)!!!!!!
-        skinindexnumber = skinindexnumber = skinindexnumber + 92;
+        skinindexnumber = skinindexnumber + 92;
 
         GameObject.Find("Lootedskinvalue").GetComponent<Text>().text = Values.skinsaverageprice[skinindexnumber].ToString("F2") + " $";
         // Assign rarity to lootedcrate

@@ -184,7 +184,7 @@ public class Opendesperadocrate : MonoBehaviour
 
 
         // Assign the price to lootedcrate transfer your skinindexnumber to skinsaverageprice number STARTING AT 70 (Desperadocrate Interval)!!!!!!
-        skinindexnumber = skinindexnumber = skinindexnumber + 70;
+        skinindexnumber = skinindexnumber + 70;
 
         GameObject.Find("Lootedskinvalue").GetComponent<Text>().text = Values.skinsaverageprice[skinindexnumber].ToString("F2") + " $";
         // Assign rarity to lootedcrate
